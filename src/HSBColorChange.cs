@@ -1,0 +1,216 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Cycles a colour around the hue wheel with one channel at mini, one at maxi and one moving.
+/// Update must be called each frame by the owner, and alpha is never changed.
+/// </summary>
+[Serializable]
+public class HSBColorChange
+{
+	/// <summary>
+	/// Gives the channel that moves in each of the 6 phases, paired with colorChange for its
+	/// direction. The order is blue up, red down, green up, blue down, red up, green down.
+	/// </summary>
+	private static int[] colorType = new int[]
+	{
+		2,
+		0,
+		1,
+		2,
+		0,
+		1
+	};
+
+	private static int[] colorChange = new int[]
+	{
+		1,
+		-1,
+		1,
+		-1,
+		1,
+		-1
+	};
+
+	/// <summary>
+	/// For each channel (row) and phase (column), these give the range it must lie in. 128 and 255
+	/// stand for mini and maxi and are replaced in Init.
+	/// </summary>
+	private static int[,] colorRangeMin = new int[,]
+	{
+		{
+			255,
+			128,
+			128,
+			128,
+			128,
+			255
+		},
+		{
+			128,
+			128,
+			128,
+			255,
+			255,
+			128
+		},
+		{
+			128,
+			255,
+			255,
+			128,
+			128,
+			128
+		}
+	};
+
+	private static int[,] colorRangeMax = new int[,]
+	{
+		{
+			255,
+			255,
+			128,
+			128,
+			255,
+			255
+		},
+		{
+			128,
+			128,
+			255,
+			255,
+			255,
+			255
+		},
+		{
+			255,
+			255,
+			255,
+			255,
+			128,
+			128
+		}
+	};
+
+	public Color color = default(Color);
+
+	public float changeSpeed;
+
+	public int mini = 128;
+
+	public int maxi = 255;
+
+	private int arrayIndex;
+
+	private bool initialized;
+
+	private float[] rgb = new float[3];
+
+	public void Init()
+	{
+		this.initialized = true;
+		this.rgb[0] = (int)(this.color.r * 255f);
+		this.rgb[1] = (int)(this.color.g * 255f);
+		this.rgb[2] = (int)(this.color.b * 255f);
+		// Pins the smallest channel, and any channel tied with it, to mini. For example, red
+		// (255,0,0) with 128..255 becomes (255,128,128), which falls in phase 0.
+		if (this.rgb[0] <= this.rgb[1] && this.rgb[0] <= this.rgb[2])
+		{
+			if (this.rgb[0] == this.rgb[1])
+			{
+				this.rgb[1] = (float)this.mini;
+			}
+			if (this.rgb[0] == this.rgb[2])
+			{
+				this.rgb[2] = (float)this.mini;
+			}
+			this.rgb[0] = (float)this.mini;
+		}
+		else if (this.rgb[1] <= this.rgb[0] && this.rgb[1] <= this.rgb[2])
+		{
+			if (this.rgb[1] == this.rgb[0])
+			{
+				this.rgb[0] = (float)this.mini;
+			}
+			if (this.rgb[1] == this.rgb[2])
+			{
+				this.rgb[2] = (float)this.mini;
+			}
+			this.rgb[1] = (float)this.mini;
+		}
+		else if (this.rgb[2] <= this.rgb[0] && this.rgb[2] <= this.rgb[1])
+		{
+			if (this.rgb[2] == this.rgb[0])
+			{
+				this.rgb[0] = (float)this.mini;
+			}
+			if (this.rgb[2] == this.rgb[1])
+			{
+				this.rgb[1] = (float)this.mini;
+			}
+			this.rgb[2] = (float)this.mini;
+		}
+		// These tables are static and edited in place for all instances, and an entry already
+		// moved off 128 or 255 is not remapped again.
+		for (int i = 0; i < 3; i++)
+		{
+			for (int j = 0; j < 6; j++)
+			{
+				if (HSBColorChange.colorRangeMin[i, j] == 128)
+				{
+					HSBColorChange.colorRangeMin[i, j] = this.mini;
+				}
+				else if (HSBColorChange.colorRangeMin[i, j] == 255)
+				{
+					HSBColorChange.colorRangeMin[i, j] = this.maxi;
+				}
+				if (HSBColorChange.colorRangeMax[i, j] == 128)
+				{
+					HSBColorChange.colorRangeMax[i, j] = this.mini;
+				}
+				else if (HSBColorChange.colorRangeMax[i, j] == 255)
+				{
+					HSBColorChange.colorRangeMax[i, j] = this.maxi;
+				}
+			}
+		}
+		// Picks the first phase whose ranges hold the current rgb. If none match, it stays at
+		// phase 0.
+		this.arrayIndex = 0;
+		for (int k = 0; k < 6; k++)
+		{
+			if (this.rgb[0] <= (float)HSBColorChange.colorRangeMax[0, k] && this.rgb[0] >= (float)HSBColorChange.colorRangeMin[0, k] && this.rgb[1] <= (float)HSBColorChange.colorRangeMax[1, k] && this.rgb[1] >= (float)HSBColorChange.colorRangeMin[1, k] && this.rgb[2] <= (float)HSBColorChange.colorRangeMax[2, k] && this.rgb[2] >= (float)HSBColorChange.colorRangeMin[2, k])
+			{
+				this.arrayIndex = k;
+				break;
+			}
+		}
+	}
+
+	public void Update()
+	{
+		if (!this.initialized)
+		{
+			this.Init();
+		}
+		// Each phase lasts (maxi - mini) / changeSpeed seconds, so 127 at 128..255 gives about 1 s
+		// per phase and 6 s per full cycle. A zero speed never advances.
+		this.rgb[HSBColorChange.colorType[this.arrayIndex]] += (float)HSBColorChange.colorChange[this.arrayIndex] * this.changeSpeed * Time.deltaTime;
+		if ((float)HSBColorChange.colorChange[this.arrayIndex] < 0f && this.rgb[HSBColorChange.colorType[this.arrayIndex]] <= (float)this.mini)
+		{
+			// Clamping to the bound keeps the overshoot from carrying into the next phase.
+			this.rgb[HSBColorChange.colorType[this.arrayIndex]] = (float)this.mini;
+			this.arrayIndex++;
+			this.arrayIndex %= 6;
+		}
+		else if ((float)HSBColorChange.colorChange[this.arrayIndex] > 0f && this.rgb[HSBColorChange.colorType[this.arrayIndex]] >= (float)this.maxi)
+		{
+			this.rgb[HSBColorChange.colorType[this.arrayIndex]] = (float)this.maxi;
+			this.arrayIndex++;
+			this.arrayIndex %= 6;
+		}
+		this.color.r = this.rgb[0] / 255f;
+		this.color.g = this.rgb[1] / 255f;
+		this.color.b = this.rgb[2] / 255f;
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class UIEventManager : Singleton<UIEventManager> {
+
+	public delegate void XEventListener(string name, int id);
+
+	public UIEventManager()
+	{
+		
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+	}
+
+	event XEventListener xEventListeners;
+
+	public void RegisterListener(XEventListener action)
+	{
+		xEventListeners += action;
+	}
+
+	public void UnRegisterListener(XEventListener action)
+	{
+		xEventListeners -= action;
+	}
+
+	/// <summary>
+	/// Registered listeners run first, then the state manager's DispatchEvent if one exists.
+	/// </summary>
+	public void HandleEvent(string eventName, int id)
+	{
+		if (xEventListeners != null) {
+			xEventListeners (eventName, id);
+		}
+		if (Singleton<UIStateManager>.Instance != null)
+			Singleton<UIStateManager>.Instance.DispatchEvent (eventName, id);
+	}
+}
