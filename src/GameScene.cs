@@ -134,7 +134,7 @@ public class GameScene : MonoBehaviour
             }
         }
 
-        if (uiManager.GetState() != UIState.PLAYING)
+        if (uiManager.GetState() != UIManager.STATE_GAME)
         {
             return;
         }
@@ -482,6 +482,7 @@ public class GameScene : MonoBehaviour
 
         LEVEL = new Level(level);
         currentLevel = level;
+        GameVar.level = level;
 
         Debug.Log("----level: " + LEVEL);
 
@@ -633,9 +634,9 @@ public class GameScene : MonoBehaviour
     void NivelTipo2()
     {
         LeanTween.cancelAll();
-        // Completing the sequence, rather than only killing it, can raise its step callback, which
-        // restarts NivelTipo1.
-        sequence.Kill(true);
+        // Stops a type-0 spin without completing it, so its step callback cannot restart NivelTipo1.
+        if (sequence != null)
+            sequence.Kill();
         CircleBorder.transform.rotation = new Quaternion(0, 0, 0, 0);
         LeanTween.rotateAround(CircleBorder.gameObject, LEVEL.rotateVector, 360, LEVEL.levelVelocidad).setDelay(LEVEL.esperarParaEmpezar).setLoopCount(-1);
 
