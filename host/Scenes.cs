@@ -20,6 +20,7 @@ public static class Scenes
 	{
 		roots.Clear();
 		prefabs = null;
+		Screen.SetResolution(1080, 1920, true);
 		switch (scene)
 		{
 		case "game":
