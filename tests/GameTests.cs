@@ -1,0 +1,331 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The game scene's jobs, played as the host builds the scene: taps, keys and frames.
+/// </summary>
+public class GameTests : SceneTest
+{
+	static GameScene Game { get { return Get<GameScene>("GameScene"); } }
+
+	static UIManager Ui { get { return Get<UIManager>("GameScene"); } }
+
+	static void PlayLevel(int level)
+	{
+		Tap("Play");
+		Wait(40);
+		Tap("Level" + level);
+		Wait(2);
+	}
+
+	static int Count(string text, string part)
+	{
+		return Regex.Matches(text, Regex.Escape(part)).Count;
+	}
+
+	/// <summary>
+	/// Shoots when the landing point below the ring will be clear of every ball on it, judged from
+	/// the ring's turn over the last frame and the half second a shot flies; loses are retried.
+	/// </summary>
+	internal static void WinByShooting()
+	{
+		int level = Game.currentLevel;
+		for (int frame = 0; frame < 6000 && Game.currentLevel == level; frame++)
+		{
+			Transform ring = Game.CircleBorder;
+			float before = ring.eulerAngles.z;
+			Player.Frame();
+			float turn = (ring.eulerAngles.z - before + 540f) % 360f - 180f;
+			float x = Game.CircleTransform.position.x;
+			Vector3 landing = ring.position + new Vector3(x, -(float)Math.Sqrt(Game.radius * Game.radius - x * x), 0f);
+			bool clear = Game.ballShooting == null;
+			for (int i = 0; i < ring.childCount && clear; i++)
+			{
+				for (int step = 24; step <= 40; step += 4)
+				{
+					Vector3 later = Quaternion.Euler(0f, 0f, turn * step) * (ring.GetChild(i).position - ring.position) + ring.position;
+					clear &= Vector3.Distance(later, landing) > 2.2f;
+				}
+			}
+			if (clear)
+			{
+				Tap("TouchArea");
+			}
+		}
+		Assert.Equal(level + 1, Game.currentLevel);
+	}
+
+	[Fact]
+	public void StartShowsTheMenuThenHidesLoadingAndAsksForCrossPromotion()
+	{
+		Load("game");
+		Assert.Equal(UIManager.STATE_MENU, Ui.GetState());
+		Assert.Null(Find("TopBar"));
+		Assert.Contains(Get<Image>("Play").color, Game.ballColor);
+		Assert.Equal(Camera.main.backgroundColor, Game.BackgroundColor);
+		Assert.Contains("[sound] plays background", Output);
+		Assert.Contains("[activity] internalShowAdmob()", Output);
+		Assert.Null(Find("FreeCoin"));
+		Wait(99);
+		Assert.DoesNotContain("internalHideFakeLoading", Output);
+		Wait(1);
+		Assert.Contains("[activity] internalHideFakeLoading()", Output);
+		Assert.DoesNotContain("internalCrossPromote", Output);
+		Wait(150);
+		Assert.Contains("[activity] internalCrossPromote()", Output);
+	}
+
+	[Fact]
+	public void PlayOpensTheLevelListWithLocksPassMarksAndCoins()
+	{
+		GameVar.SetLevelPassed(1);
+		GameVar.SetLevelPassed(3);
+		GameVar.MaxLevelPassed = 3;
+		GameVar.Diamond = 7;
+		Load("game");
+		Tap("Play");
+		Wait(20);
+		Assert.Equal(2f, Find("MenuPanel").transform.localScale.x, 2);
+		Wait(20);
+		Assert.Equal(UIManager.STATE_LEVEL, Ui.GetState());
+		Assert.Equal(100, Get<ScrollableAreaController>("LevelList").GetItemUsingList().Count);
+		Assert.False(Find("Level5").transform.Find("Lock").gameObject.activeSelf);
+		Assert.True(Find("Level6").transform.Find("Lock").gameObject.activeSelf);
+		Assert.True(Find("Level3").transform.Find("Pass").gameObject.activeSelf);
+		Assert.False(Find("Level2").transform.Find("Pass").gameObject.activeSelf);
+		Assert.Equal("7", Get<Text>("Coins").text);
+		Assert.Equal("LEVELS", Get<Text>("LevelText").text);
+	}
+
+	[Fact]
+	public void AnUnlockedLevelPlaysWithItsDotsQueueAndColour()
+	{
+		for (int i = 1; i <= 9; i++)
+		{
+			GameVar.SetLevelPassed(i);
+		}
+		GameVar.MaxLevelPassed = 9;
+		Load("game");
+		PlayLevel(12);
+		Assert.Equal(UIManager.STATE_GAME, Ui.GetState());
+		Assert.Equal("12 / 100", Get<Text>("LevelText").text);
+		Assert.Equal(Game.ballColor[1], Game.BallColor);
+		Assert.Equal(new Level(12).numberDotsOnCircle, Game.CircleBorder.childCount);
+		Assert.Equal(new[] { "12", "3", "2", "1" }, Array.FindAll(Game.textNumberPool, (Text t) => t.IsActive()).Select((Text t) => t.text));
+		float angle = Game.CircleBorder.eulerAngles.z;
+		Wait(180);
+		Assert.NotEqual(angle, Game.CircleBorder.eulerAngles.z);
+	}
+
+	[Fact]
+	public void ALockedLevelCostsThirtyCoinsElseTheTipFadesInAndOut()
+	{
+		Load("game");
+		Tap("Play");
+		Wait(40);
+		Tap("Level5");
+		Assert.Equal(UIManager.STATE_LEVEL, Ui.GetState());
+		Wait(60);
+		Assert.Equal(1f, Get<CanvasGroup>("Tip").alpha, 2);
+		Wait(180);
+		Assert.Equal(0f, Get<CanvasGroup>("Tip").alpha, 2);
+		GameVar.Diamond = 30;
+		Tap("Level5");
+		Assert.Equal(UIManager.STATE_GAME, Ui.GetState());
+		Assert.Equal(5, Game.currentLevel);
+		Assert.Equal(0, GameVar.Diamond);
+	}
+
+	[Fact]
+	public void ATapShootsOneBallAtATimeWhichLandsOnTheRingAndTurnsWithIt()
+	{
+		Load("game");
+		PlayLevel(1);
+		Wait(120);
+		Tap("TouchArea");
+		BallNormal shot = Game.ballShooting;
+		Assert.NotNull(shot);
+		Tap("TouchArea");
+		Assert.Equal(1, Count(Output, "fire ball!"));
+		Wait(40);
+		Assert.Null(Game.ballShooting);
+		Assert.Equal(Game.CircleBorder, shot.transform.parent);
+		Assert.Equal(Game.radius, Vector3.Distance(shot.transform.position, Game.CircleBorder.position), 2);
+		Assert.Contains("[sound] plays shoot", Output);
+		Vector3 landed = shot.transform.position;
+		Wait(240);
+		Assert.NotEqual(landed, shot.transform.position);
+	}
+
+	[Fact]
+	public void WinningGivesTenCoinsThenOneAndSlidesToTheNextLevel()
+	{
+		Load("game");
+		PlayLevel(1);
+		WinByShooting();
+		Assert.True(GameVar.GetLevelPassed(1));
+		Assert.Equal(10, GameVar.Diamond);
+		Assert.Equal("2 / 100", Get<Text>("LevelText").text);
+		Player.Key(KeyCode.X);
+		Assert.True(Find("ResultWin") != null);
+		float farthest = 0f;
+		for (int i = 0; i < 60; i++)
+		{
+			Player.Frame();
+			farthest = Math.Max(farthest, Math.Abs(Camera.main.transform.position.x));
+		}
+		Assert.True(farthest > 40f);
+		Assert.Equal(0f, Camera.main.transform.position.x, 2);
+		Assert.Equal(3, Game.currentLevel);
+		Assert.Equal(20, GameVar.Diamond);
+		Tap("Back");
+		Wait(2);
+		Tap("Level2");
+		Player.Key(KeyCode.X);
+		Assert.Equal(21, GameVar.Diamond);
+		Assert.Equal(2, GameVar.MaxLevelPassed);
+	}
+
+	[Fact]
+	public void TouchingABallLosesThenTheQueueComesBackAndTheRingSpinsAgain()
+	{
+		Load("game");
+		PlayLevel(1);
+		Tap("TouchArea");
+		Wait(30);
+		Assert.Contains("[sound] plays fail", Output);
+		Assert.NotNull(Find("ResultLose"));
+		Assert.NotEqual(Vector3.zero, Camera.main.transform.position - new Vector3(0f, -12f, -10f));
+		Wait(90);
+		Assert.Null(Find("ResultLose"));
+		Assert.All(Game.ballShootList, (BallNormal b) => Assert.True(!b.isShooted && b.transform.parent == Game.CircleTransform));
+		Assert.Equal(new Level(1).numberDotsOnCircle, Game.CircleBorder.childCount);
+		float angle = Game.CircleBorder.eulerAngles.z;
+		Wait(180);
+		Assert.NotEqual(angle, Game.CircleBorder.eulerAngles.z);
+	}
+
+	[Fact]
+	public void AnInterstitialShowsEveryTenPoints()
+	{
+		Load("game");
+		PlayLevel(1);
+		for (int win = 1; win <= 5; win++)
+		{
+			Assert.DoesNotContain("interShowAdmobIntertitial", Output);
+			Player.Key(KeyCode.X);
+			Wait(60);
+		}
+		Assert.Equal(1, Count(Output, "[activity] interShowAdmobIntertitial()"));
+	}
+
+	[Fact]
+	public void BackGoesFromGameToListToMenuToTheActivity()
+	{
+		Load("game");
+		PlayLevel(1);
+		Tap("Back");
+		Assert.Equal(UIManager.STATE_LEVEL, Ui.GetState());
+		Player.Key(KeyCode.Escape);
+		Assert.Equal(UIManager.STATE_MENU, Ui.GetState());
+		Assert.DoesNotContain("BackKeyPressed", Output);
+		Player.Key(KeyCode.Backspace);
+		Assert.Contains("[activity] BackKeyPressed()", Output);
+	}
+
+	[Fact]
+	public void MusicAndSoundTogglesAreSavedAcrossARestart()
+	{
+		Load("game");
+		Tap("Music");
+		Assert.Contains("[sound] stops background", Output);
+		Assert.Equal("music_off", Get<Image>("Music").sprite.name);
+		Tap("Sound");
+		Assert.Equal("sound_off", Get<Image>("Sound").sprite.name);
+		Assert.Equal(2, Count(Output, "[sound] plays button"));
+		Restart("game");
+		Assert.Equal("music_off", Get<Image>("Music").sprite.name);
+		Assert.Equal("sound_off", Get<Image>("Sound").sprite.name);
+		Assert.Equal(1, Count(Output, "[sound] plays background"));
+		Tap("Music");
+		Assert.Equal(2, Count(Output, "[sound] plays background"));
+		Assert.Equal(2, Count(Output, "[sound] plays button"));
+	}
+
+	[Fact]
+	public void HelpShowsAndHidesTheTutorial()
+	{
+		Load("game");
+		PlayLevel(1);
+		Tap("Help");
+		Assert.NotNull(Find("Tutorial"));
+		Tap("Help");
+		Assert.Null(Find("Tutorial"));
+	}
+
+	[Fact]
+	public void ShareSavesAScreenshotAndHandsItToTheActivity()
+	{
+		Load("game");
+		Tap("Share");
+		Wait(1);
+		Match share = Regex.Match(Output, @"\[activity\] shareImage\((.*\.png), an amazing game, 0\)");
+		Assert.True(share.Success);
+		byte[] png = File.ReadAllBytes(share.Groups[1].Value);
+		Assert.Equal(new byte[] { 137, 80, 78, 71 }, png[0..4]);
+		Assert.StartsWith(folder, share.Groups[1].Value);
+	}
+
+	[Fact]
+	public void RateMoreGamesAndTheFreeVideoCoinCallTheActivity()
+	{
+		AdHelper.isVideoAvailable = true;
+		try
+		{
+			Load("game");
+			Tap("Rate");
+			Tap("MoreGames");
+			Tap("FreeCoin");
+		}
+		finally
+		{
+			AdHelper.isVideoAvailable = false;
+		}
+		Assert.Contains("[activity] internalRating()", Output);
+		Assert.Contains("[activity] internalMoreGames()", Output);
+		Assert.Contains("[activity] interShowRewardedVideo()", Output);
+		Restart("game");
+		Assert.True(GamePreferences.Instance.IsMoreGameClicked);
+	}
+
+	[Fact]
+	public void TheGameOverDialogsButtonsWorkAndReplayClosesItBackwards()
+	{
+		Load("game");
+		Assert.Null(Find("DialogGameOver"));
+		Ui.ShowDialog(1, true);
+		Wait(1);
+		Assert.True(Ui.pause);
+		Tap("DialogSound");
+		Assert.False(GamePreferences.Instance.IsSoundOn);
+		Assert.True(GamePreferences.Instance.IsMusicOn);
+		Tap("DialogRate");
+		Tap("DialogMoreGames");
+		Tap("DialogShare");
+		Wait(1);
+		Assert.Contains("[activity] internalRating()", Output);
+		Assert.Contains("[activity] internalMoreGames()", Output);
+		Assert.Contains("[activity] shareImage(", Output);
+		Tap("DialogReplay");
+		AnimationState state = Get<Animation>("DialogGameOver")["DialogIn"];
+		Assert.Equal(-1f, state.speed);
+		Assert.True(state.time < state.length);
+		Wait(12);
+		Assert.Null(Find("DialogGameOver"));
+	}
+}
