@@ -93,7 +93,7 @@ public static class Program
 				continue;
 			}
 			Transform transform = go.transform;
-			text.Append(path + " at " + V(transform.position) + " turned " + transform.eulerAngles.z.ToString("0") + " scale " + V(transform.localScale));
+			text.Append(path + " at " + V(transform.position) + " turned " + V(transform.eulerAngles) + " scale " + V(transform.localScale));
 			Text label = go.GetComponent<Text>();
 			if (label != null)
 			{
@@ -107,7 +107,7 @@ public static class Program
 			MeshRenderer mesh = go.GetComponent<MeshRenderer>();
 			if (mesh != null && mesh.sharedMaterial != null)
 			{
-				text.Append(" colour " + mesh.sharedMaterial.GetColor("_Color"));
+				text.Append(" material " + mesh.sharedMaterial);
 			}
 			LineRenderer line = go.GetComponent<LineRenderer>();
 			if (line != null && line.enabled)
@@ -118,6 +118,11 @@ public static class Program
 			if (group != null)
 			{
 				text.Append(" alpha " + group.alpha.ToString("F2"));
+			}
+			GUITexture picture = go.GetComponent<GUITexture>();
+			if (picture != null)
+			{
+				text.Append(" inset " + picture.pixelInset);
 			}
 			Camera camera = go.GetComponent<Camera>();
 			if (camera != null)

@@ -103,10 +103,21 @@ namespace UnityEngine
 			textureScales[propertyName] = scale;
 		}
 
-		public Vector2 GetTextureScale(string propertyName)
+		/// <summary>
+		/// The shader and each colour and tiling set, for the host to show.
+		/// </summary>
+		public override string ToString()
 		{
-			Vector2 scale;
-			return textureScales.TryGetValue(propertyName, out scale) ? scale : new Vector2(1f, 1f);
+			string text = shader.name;
+			foreach (KeyValuePair<string, Color> color in colors)
+			{
+				text += " " + color.Key + " " + color.Value;
+			}
+			foreach (KeyValuePair<string, Vector2> scale in textureScales)
+			{
+				text += " " + scale.Key + " tiled " + scale.Value;
+			}
+			return text;
 		}
 	}
 
