@@ -30,8 +30,7 @@ public class ButtonIds
 			init = true;
 		}
 		int value = -1;
-		buttonDict.TryGetValue(buttonName, out value);
-		return value;
+		return buttonDict.TryGetValue(buttonName, out value) ? value : -1;
 	}
 
 	public static string GetButtonName(int buttonIndex)

@@ -71,7 +71,7 @@ public class Interpolator
     public void SetToEnd()
     {
         timer = duration;
-        value = 1f;
+        value = end;
     }
     public void Update()
     {
@@ -142,7 +142,7 @@ public class Interpolator
     {
         if (val < (1 / 2.75f))
         {
-            val = 7.5685f * val * val;
+            val = 7.5625f * val * val;
         }
         else if (val < (2 / 2.75f))
         {

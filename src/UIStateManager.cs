@@ -88,9 +88,11 @@ public abstract class UIStateManager : Singleton<UIStateManager> {
 			if (dialogQueue [n] == null)
 				continue;
 			if (dialogKey.Equals (dialogQueue [n].Key ())) {
-				dialogQueue [n].Dismiss ();
-				if (dialogQueue.Count > n)
-					dialogQueue.RemoveAt (n);
+				// Dismiss removes it through a nested call, so the dialog itself is removed, not the
+				// one that moved into its place.
+				Dialog dialog = dialogQueue [n];
+				dialog.Dismiss ();
+				dialogQueue.Remove (dialog);
 				break;
 			}
 		}

@@ -14,15 +14,9 @@ namespace DG.Tweening
 	public enum Ease
 	{
 		Linear,
-		InSine,
-		OutSine,
 		InOutSine,
-		InQuad,
 		OutQuad,
-		InOutQuad,
-		InCubic,
-		OutCubic,
-		InOutCubic
+		InOutQuad
 	}
 
 	public enum LoopType
@@ -177,15 +171,9 @@ namespace DG.Tweening
 		{
 			switch (ease)
 			{
-				case Ease.InSine: return 1f - (float)Math.Cos(x * Math.PI / 2);
-				case Ease.OutSine: return (float)Math.Sin(x * Math.PI / 2);
 				case Ease.InOutSine: return (1f - (float)Math.Cos(x * Math.PI)) / 2f;
-				case Ease.InQuad: return x * x;
 				case Ease.OutQuad: return x * (2f - x);
 				case Ease.InOutQuad: return x < 0.5f ? 2f * x * x : 1f - 2f * (1f - x) * (1f - x);
-				case Ease.InCubic: return x * x * x;
-				case Ease.OutCubic: return 1f - (1f - x) * (1f - x) * (1f - x);
-				case Ease.InOutCubic: return x < 0.5f ? 4f * x * x * x : 1f - 4f * (1f - x) * (1f - x) * (1f - x);
 				default: return x;
 			}
 		}
