@@ -114,14 +114,13 @@ public class GameRuleTests : SceneTest
 		}
 	}
 
-	[Fact]
-	public void ASteadilySpinningLevelPlayedFirstSpinsAndCanBeWon()
+	/// <summary>
+	/// Two half seconds of a type-1 level, the given frames after it starts, turn alike at its own
+	/// pace.
+	/// </summary>
+	static void AssertSteadySpin(int frames)
 	{
-		Load("game");
-		Tap("Play");
-		Wait(40);
-		Tap("Level3");
-		Wait(60);
+		Wait(frames);
 		float start = Game.CircleBorder.eulerAngles.z;
 		Wait(30);
 		float half = Game.CircleBorder.eulerAngles.z;
@@ -129,7 +128,24 @@ public class GameRuleTests : SceneTest
 		float turn = (half - start + 360f) % 360f;
 		Assert.Equal(360f / new Level(3).levelVelocidad / 2f, turn, 0);
 		Assert.Equal(turn, (Game.CircleBorder.eulerAngles.z - half + 360f) % 360f, 0);
+	}
+
+	[Fact]
+	public void ASteadilySpinningLevelSpinsAloneWhetherPlayedFirstOrAfterAnotherAndCanBeWon()
+	{
+		Load("game");
+		Tap("Play");
+		Wait(40);
+		Tap("Level3");
+		AssertSteadySpin(60);
 		Assert.DoesNotContain("Error", Output);
+		Tap("Back");
+		Tap("Level2");
+		Wait(90);
+		Player.Key(KeyCode.X);
+		Wait(50);
+		Assert.Equal(3, Game.currentLevel);
+		AssertSteadySpin(480);
 		GameTests.WinByShooting();
 		Assert.True(GameVar.GetLevelPassed(3));
 	}
