@@ -1,5 +1,5 @@
 // Stand-in for Unity's Instantiate: copies a GameObject with its children and components. As in
-// Unity, the serialized fields are copied (public or [SerializeField], of serializable types), with
+// Unity, the serialized fields are copied (public, of serializable types), with
 // references inside the copied hierarchy pointed at the copies and assets such as Material shared;
 // other fields keep their initial values. Awake and OnEnable run once the copy is built.
 using System;
@@ -81,7 +81,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsDefined(typeof(NonSerializedAttribute), false) && !field.IsInitOnly;
+					bool serialized = field.IsPublic && !field.IsDefined(typeof(NonSerializedAttribute), false) && !field.IsInitOnly;
 					if (serialized && IsSerializable(field.FieldType))
 					{
 						field.SetValue(to, CopyValue(field.GetValue(from), map));

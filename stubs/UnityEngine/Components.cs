@@ -184,8 +184,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		RGB24 = 3,
-		ARGB32 = 5
+		RGB24 = 3
 	}
 
 	/// <summary>

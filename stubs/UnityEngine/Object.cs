@@ -87,12 +87,7 @@ namespace UnityEngine
 
 	public enum PrimitiveType
 	{
-		Sphere,
-		Capsule,
-		Cylinder,
-		Cube,
-		Plane,
-		Quad
+		Cube = 3
 	}
 
 	public sealed class GameObject : Object
@@ -117,8 +112,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; private set; }
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return active; } }
 
@@ -354,11 +347,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
 	{
 	}
 
