@@ -23,11 +23,6 @@ public class GameTests : SceneTest
 		Wait(2);
 	}
 
-	static int Count(string text, string part)
-	{
-		return Regex.Matches(text, Regex.Escape(part)).Count;
-	}
-
 	/// <summary>
 	/// Shoots when the landing point below the ring will be clear of every ball on it, judged from
 	/// the ring's turn over the last frame and the half second a shot flies; loses are retried.
@@ -151,7 +146,7 @@ public class GameTests : SceneTest
 		BallNormal shot = Game.ballShooting;
 		Assert.NotNull(shot);
 		Tap("TouchArea");
-		Assert.Equal(1, Count(Output, "fire ball!"));
+		Assert.Equal(1, Count("fire ball!"));
 		Wait(40);
 		Assert.Null(Game.ballShooting);
 		Assert.Equal(Game.CircleBorder, shot.transform.parent);
@@ -221,7 +216,7 @@ public class GameTests : SceneTest
 			Player.Key(KeyCode.X);
 			Wait(60);
 		}
-		Assert.Equal(1, Count(Output, "[activity] interShowAdmobIntertitial()"));
+		Assert.Equal(1, Count("[activity] interShowAdmobIntertitial()"));
 	}
 
 	[Fact]
@@ -247,14 +242,14 @@ public class GameTests : SceneTest
 		Assert.Equal("music_off", Get<Image>("Music").sprite.name);
 		Tap("Sound");
 		Assert.Equal("sound_off", Get<Image>("Sound").sprite.name);
-		Assert.Equal(2, Count(Output, "[sound] plays button"));
+		Assert.Equal(2, Count("[sound] plays button"));
 		Restart("game");
 		Assert.Equal("music_off", Get<Image>("Music").sprite.name);
 		Assert.Equal("sound_off", Get<Image>("Sound").sprite.name);
-		Assert.Equal(1, Count(Output, "[sound] plays background"));
+		Assert.Equal(1, Count("[sound] plays background"));
 		Tap("Music");
-		Assert.Equal(2, Count(Output, "[sound] plays background"));
-		Assert.Equal(2, Count(Output, "[sound] plays button"));
+		Assert.Equal(2, Count("[sound] plays background"));
+		Assert.Equal(2, Count("[sound] plays button"));
 	}
 
 	[Fact]

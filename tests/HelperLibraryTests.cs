@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Ease = Interpolator.EaseType;
-using static OtherSceneTests;
 
 /// <summary>
 /// The helper library, called directly, inside a scene where it needs frames.

@@ -8,16 +8,6 @@ using Xunit;
 /// </summary>
 public class OtherSceneTests : SceneTest
 {
-	internal static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-	}
-
-	int Count(string part)
-	{
-		return Output.Split(part).Length - 1;
-	}
-
 	static void Escape()
 	{
 		Player.Key(KeyCode.Escape);

@@ -39,6 +39,19 @@ public abstract class SceneTest : IDisposable
 	protected string Output { get { return output.ToString(); } }
 
 	/// <summary>
+	/// How many times the text has been printed.
+	/// </summary>
+	protected int Count(string part)
+	{
+		return Output.Split(part).Length - 1;
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+	}
+
+	/// <summary>
 	/// Builds the scene as the host does and runs its first frame.
 	/// </summary>
 	protected static void Load(string scene)
