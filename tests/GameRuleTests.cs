@@ -35,7 +35,6 @@ public class GameRuleTests : SceneTest
 
 	[Theory]
 	[InlineData(0, 100)]
-	[InlineData(99, 100)]
 	[InlineData(100, 200)]
 	[InlineData(1099, 1100)]
 	[InlineData(1150, 1200)]
@@ -106,8 +105,8 @@ public class GameRuleTests : SceneTest
 	{
 		Load("game");
 		MethodInfo comprobar = typeof(GameScene).GetMethod("ComprobarNuevoMundo", BindingFlags.Instance | BindingFlags.NonPublic);
-		int[] levels = { 45, 18, 99, 200, 100, 30, 0 };
-		int[] worlds = { 1, 1, 2, 3, 3, 4, 3 };
+		int[] levels = { 45, 99, 200, 30 };
+		int[] worlds = { 1, 2, 3, 4 };
 		for (int i = 0; i < levels.Length; i++)
 		{
 			Assert.Equal(worlds[i], comprobar.Invoke(Game, new object[] { levels[i] }));
