@@ -156,8 +156,8 @@ public static class Scenes
 
 	/// <summary>
 	/// The ring is 8 units across the middle, the queue starts 28 below it, and the camera sees
-	/// both; a ball is 1.2 units wide (its mesh is 10 times the 0.12 ball scale), which is the
-	/// distance GameScene's collision rule uses.
+	/// both; a ball is 1 unit wide (its mesh is 10 times the 0.1 ball scale), which is the distance
+	/// GameScene's collision rule uses.
 	/// </summary>
 	static void Game()
 	{
@@ -198,7 +198,7 @@ public static class Scenes
 		gameScene.resultLose = resultLose;
 		gameScene.canvasScaler = scaler;
 		gameScene.ballCenterRadius = 4f;
-		gameScene.ballRadius = 0.12f;
+		gameScene.ballRadius = 0.1f;
 		gameScene.radius = 8f;
 		gameScene.ballColor = new Color[10];
 		for (int i = 0; i < 10; i++)

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Everything GameScene needs to play one level, worked out from its number alone. Difficulty grows
-/// over the first 200 levels and then stays; dots plus balls never pass GameScene's pool of 30.
+/// over the first 200 levels and then stays; dots plus balls never pass GameScene's pool of 30, and
+/// the balls fit between the evenly spaced dots.
 /// </summary>
 public class Level
 {
@@ -53,19 +54,19 @@ public class Level
 	{
 		levelNumber = level;
 		int step = Mathf.Clamp(level - 1, 0, 200);
-		// Level 1 has 3 dots and 4 balls; from level 200 up to 14 dots and 16 balls.
-		numberDotsOnCircle = 2 + step / 20 + level % 3;
-		numberDotsToCreate = 3 + step / 20 + level % 4;
+		// Level 1 has 3 dots and 4 balls; from level 200 up to 9 dots and 12 balls.
+		numberDotsOnCircle = 2 + step / 40 + level % 3;
+		numberDotsToCreate = 3 + step / 30 + level % 4;
 		velocidadDisparo = 0.5f;
 		mostrarLineas = level % 5 != 0;
 		tipoDeNivel = level % 4 == 3 ? 1 : 0;
 		rotateVector = level % 2 == 0 ? new Vector3(0f, 0f, -1f) : new Vector3(0f, 0f, 1f);
-		rotateDelay = 6f - step * 0.02f;
+		rotateDelay = 6f - step * 0.015f;
 		rotateEase = eases[level % eases.Length];
 		rotateLoopType = level / 2 % 2 == 0 ? LoopType.Yoyo : LoopType.Incremental;
 		esperarParaEmpezar = 0.5f;
-		levelVelocidad = 8f - step * 0.025f;
-		cantidadMoverFilaPuntosX = tipoDeNivel == 1 ? step * 0.01f : 0f;
+		levelVelocidad = 8f - step * 0.02f;
+		cantidadMoverFilaPuntosX = tipoDeNivel == 1 ? step * 0.0075f : 0f;
 		cantidadMoverFilaPuntosY = 0f;
 		velocidadMoverBolasPingPong = 2f;
 	}

@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using DG.Tweening;
 using UnityEngine;
@@ -69,14 +70,21 @@ public class GameRuleTests : SceneTest
 		Assert.True(Find("Level104").transform.Find("Lock").gameObject.activeSelf);
 	}
 
+	/// <summary>
+	/// The balls must fit between the evenly spaced dots: a gap holds as many as can stand a ball's
+	/// width (ten times the ball radius) apart on the ring.
+	/// </summary>
 	[Fact]
-	public void EveryLevelFitsThePoolAndBothSpinTypesComeEarly()
+	public void EveryLevelFitsThePoolAndTheRingAndBothSpinTypesComeEarly()
 	{
+		Load("game");
+		int places = (int)(Math.PI / Math.Asin(Game.ballRadius * 10f / (2f * Game.radius)));
 		for (int i = 1; i <= 1200; i++)
 		{
 			Level level = new Level(i);
 			Assert.InRange(level.numberDotsToCreate, 1, 30);
 			Assert.InRange(level.numberDotsOnCircle + level.numberDotsToCreate, 2, 30);
+			Assert.True(level.numberDotsToCreate <= level.numberDotsOnCircle * (places / level.numberDotsOnCircle - 1) / 2, "level " + i);
 			Assert.True(level.velocidadDisparo > 0f && level.rotateDelay > 0f && level.levelVelocidad > 0f);
 			Assert.Contains(level.rotateLoopType, new[] { LoopType.Yoyo, LoopType.Incremental });
 		}
@@ -94,9 +102,9 @@ public class GameRuleTests : SceneTest
 		Tap("Level1");
 		Transform probe = new GameObject("Probe").transform;
 		Vector3 dot = Game.CircleBorder.GetChild(0).position;
-		probe.position = dot + new Vector3(1.1f, 0f, 0f);
+		probe.position = dot + new Vector3(Game.ballRadius * 9f, 0f, 0f);
 		Assert.True(Game.CheckCollision(probe, Game.ballRadius));
-		probe.position = dot + new Vector3(0f, -1.3f, 0f);
+		probe.position = dot + new Vector3(0f, -Game.ballRadius * 11f, 0f);
 		Assert.False(Game.CheckCollision(probe, Game.ballRadius));
 	}
 

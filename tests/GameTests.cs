@@ -24,30 +24,54 @@ public class GameTests : SceneTest
 	}
 
 	/// <summary>
-	/// Shoots when the landing point below the ring will be clear of every ball on it, judged from
-	/// the ring's turn over the last frame and the half second a shot flies; loses are retried.
+	/// Shoots when the point where the ball will land is near the middle of the widest gap between
+	/// the balls on the ring: the ring's turn over the half second a shot flies is foreseen from its
+	/// last frames, and the queue's swing from its last frame. Loses are retried.
 	/// </summary>
-	internal static void WinByShooting()
+	internal static void WinByShooting(int frames = 6000)
 	{
 		int level = Game.currentLevel;
-		for (int frame = 0; frame < 6000 && Game.currentLevel == level; frame++)
+		Transform ring = Game.CircleBorder;
+		float r = Game.radius;
+		float turn = 0f;
+		int still = 0;
+		int moving = 0;
+		for (int frame = 0; frame < frames && Game.currentLevel == level; frame++)
 		{
-			Transform ring = Game.CircleBorder;
-			float before = ring.eulerAngles.z;
-			Player.Frame();
-			float turn = (ring.eulerAngles.z - before + 540f) % 360f - 180f;
+			float angle = ring.eulerAngles.z;
 			float x = Game.CircleTransform.position.x;
-			Vector3 landing = ring.position + new Vector3(x, -(float)Math.Sqrt(Game.radius * Game.radius - x * x), 0f);
-			bool clear = Game.ballShooting == null;
-			for (int i = 0; i < ring.childCount && clear; i++)
+			Player.Frame();
+			float lastTurn = turn;
+			turn = (ring.eulerAngles.z - angle + 540f) % 360f - 180f;
+			float swing = Game.CircleTransform.position.x - x;
+			still = turn == 0f ? still + 1 : 0;
+			moving = turn == 0f ? 0 : moving + 1;
+			float[] angles = new float[ring.childCount];
+			for (int i = 0; i < angles.Length; i++)
 			{
-				for (int step = 24; step <= 40; step += 4)
+				Vector3 offset = ring.GetChild(i).position - ring.position;
+				angles[i] = (float)Math.Atan2(offset.y, offset.x);
+			}
+			Array.Sort(angles);
+			float widest = 0f;
+			for (int i = 0; i < angles.Length; i++)
+			{
+				widest = Math.Max(widest, (i + 1 < angles.Length ? angles[i + 1] : angles[0] + 2f * Mathf.PI) - angles[i]);
+			}
+			float clearance = float.MaxValue;
+			for (int step = 29; step <= 31; step++)
+			{
+				float landingX = Game.CircleTransform.position.x + swing * step - ring.position.x;
+				Vector3 landing = ring.position + new Vector3(landingX, -(float)Math.Sqrt(r * r - landingX * landingX), 0f);
+				Quaternion later = Quaternion.Euler(0f, 0f, turn * step + (turn - lastTurn) * step * step / 2f);
+				for (int i = 0; i < ring.childCount; i++)
 				{
-					Vector3 later = Quaternion.Euler(0f, 0f, turn * step) * (ring.GetChild(i).position - ring.position) + ring.position;
-					clear &= Vector3.Distance(later, landing) > 2.2f;
+					clearance = Math.Min(clearance, Vector3.Distance(later * (ring.GetChild(i).position - ring.position) + ring.position, landing));
 				}
 			}
-			if (clear)
+			// A type-0 ring rests between turns; it may start turning 72 frames into a rest.
+			bool foreseen = moving > 2 || (Game.LEVEL.tipoDeNivel == 0 && still > 0 && still < 36);
+			if (Game.ballShooting == null && foreseen && clearance > Math.Max(Game.ballRadius * 10f + 0.3f, 1.2f * r * (float)Math.Sin(widest / 4f)))
 			{
 				Tap("TouchArea");
 			}
