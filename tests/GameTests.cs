@@ -79,6 +79,13 @@ public class GameTests : SceneTest
 		Assert.Equal(level + 1, Game.currentLevel);
 	}
 
+	static void AssertRingTurns()
+	{
+		float angle = Game.CircleBorder.eulerAngles.z;
+		Wait(180);
+		Assert.NotEqual(angle, Game.CircleBorder.eulerAngles.z);
+	}
+
 	[Fact]
 	public void StartShowsTheMenuThenHidesLoadingAndAsksForCrossPromotion()
 	{
@@ -136,9 +143,7 @@ public class GameTests : SceneTest
 		Assert.Equal(Game.ballColor[1], Game.BallColor);
 		Assert.Equal(new Level(12).numberDotsOnCircle, Game.CircleBorder.childCount);
 		Assert.Equal(new[] { "12", "3", "2", "1" }, Array.FindAll(Game.textNumberPool, (Text t) => t.IsActive()).Select((Text t) => t.text));
-		float angle = Game.CircleBorder.eulerAngles.z;
-		Wait(180);
-		Assert.NotEqual(angle, Game.CircleBorder.eulerAngles.z);
+		AssertRingTurns();
 	}
 
 	[Fact]
@@ -224,9 +229,7 @@ public class GameTests : SceneTest
 		Assert.Null(Find("ResultLose"));
 		Assert.All(Game.ballShootList, (BallNormal b) => Assert.True(!b.isShooted && b.transform.parent == Game.CircleTransform));
 		Assert.Equal(new Level(1).numberDotsOnCircle, Game.CircleBorder.childCount);
-		float angle = Game.CircleBorder.eulerAngles.z;
-		Wait(180);
-		Assert.NotEqual(angle, Game.CircleBorder.eulerAngles.z);
+		AssertRingTurns();
 	}
 
 	[Fact]

@@ -269,13 +269,7 @@ namespace UnityEngine
 			{
 				if (component is Behaviour)
 				{
-					Behaviour behaviour = (Behaviour)component;
-					if (behaviour.live)
-					{
-						behaviour.live = false;
-						Send(behaviour, "OnDisable");
-					}
-					routines.RemoveAll((Routine r) => r.owner == behaviour);
+					Disable((Behaviour)component);
 				}
 			}
 			for (int i = 0; i < go.transform.childCount; i++)

@@ -130,21 +130,9 @@ namespace UnityEngine
 			return children[index];
 		}
 
-		/// <summary>
-		/// A child by name, or a path of names separated by '/'.
-		/// </summary>
-		public Transform Find(string path)
+		public Transform Find(string name)
 		{
-			Transform found = this;
-			foreach (string part in path.Split('/'))
-			{
-				found = found.children.Find((Transform child) => child.name == part);
-				if (found == null)
-				{
-					return null;
-				}
-			}
-			return found;
+			return children.Find((Transform child) => child.name == name);
 		}
 
 		public void Rotate(Vector3 eulers)
