@@ -40,6 +40,11 @@ public static class Program
 		{
 			Player.Tap(Find(words[1]));
 		}
+		else if (words[0] == "tap" && words.Length == 2)
+		{
+			Console.WriteLine("no active object " + words[1]);
+			Player.Frame();
+		}
 		else if (words[0] == "key" && words.Length == 2 && Enum.TryParse(words[1], true, out key))
 		{
 			Player.Key(key);

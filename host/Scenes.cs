@@ -259,12 +259,13 @@ public static class Scenes
 
 	/// <summary>
 	/// The screen/dialog framework as its caller uses it: two screens, two dialogs and an event
-	/// manager.
+	/// manager, beside the AdHelper that the game keeps in every scene.
 	/// </summary>
 	static void Ui()
 	{
 		Make("Main Camera", null, typeof(Camera));
 		Sounds();
+		Make("AdHelper", null, typeof(AdHelper));
 		Make("UIEventManager", null, typeof(UIEventManager));
 		Transform canvas = Make("Canvas", null, typeof(CanvasScaler)).transform;
 		HomeScreen home = Make("HomeScreen", canvas, typeof(HomeScreen)).GetComponent<HomeScreen>();

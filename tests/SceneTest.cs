@@ -22,6 +22,7 @@ public abstract class SceneTest : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
 		Player.Quit();
 		GamePreferences.Destroy();
+		AdHelper.currentActivity = null;
 		Console.SetOut(output);
 	}
 
