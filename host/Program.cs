@@ -36,14 +36,18 @@ public static class Program
 		KeyCode key;
 		float x, y;
 		int frames;
-		if (words[0] == "tap" && words.Length == 2 && Find(words[1]) != null)
+		if (words[0] == "tap" && words.Length == 2)
 		{
-			Player.Tap(Find(words[1]));
-		}
-		else if (words[0] == "tap" && words.Length == 2)
-		{
-			Console.WriteLine("no active object " + words[1]);
-			Player.Frame();
+			GameObject target = Find(words[1]);
+			if (target != null)
+			{
+				Player.Tap(target);
+			}
+			else
+			{
+				Console.WriteLine("no active object " + words[1]);
+				Player.Frame();
+			}
 		}
 		else if (words[0] == "key" && words.Length == 2 && Enum.TryParse(words[1], true, out key))
 		{

@@ -336,13 +336,7 @@ public class GameTests : SceneTest
 		Tap("DialogSound");
 		Assert.False(GamePreferences.Instance.IsSoundOn);
 		Assert.True(GamePreferences.Instance.IsMusicOn);
-		Tap("DialogRate");
-		Tap("DialogMoreGames");
-		Tap("DialogShare");
-		Wait(1);
-		Assert.Contains("[activity] internalRating()", Output);
-		Assert.Contains("[activity] internalMoreGames()", Output);
-		Assert.Contains("[activity] shareImage(", Output);
+		TapTheGameOverDialogsActivityButtons();
 		Tap("DialogReplay");
 		AnimationState state = Get<Animation>("DialogGameOver")["DialogIn"];
 		Assert.Equal(-1f, state.speed);

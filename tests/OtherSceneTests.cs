@@ -41,13 +41,7 @@ public class OtherSceneTests : SceneTest
 		Tap("ShowGameOver");
 		Escape();
 		Assert.NotNull(Find("DialogGameOver"));
-		Tap("DialogRate");
-		Tap("DialogMoreGames");
-		Tap("DialogShare");
-		Wait(1);
-		Assert.Contains("[activity] internalRating()", Output);
-		Assert.Contains("[activity] internalMoreGames()", Output);
-		Assert.Contains("[activity] shareImage(", Output);
+		TapTheGameOverDialogsActivityButtons();
 	}
 
 	[Fact]

@@ -92,4 +92,18 @@ public abstract class SceneTest : IDisposable
 	{
 		Player.Frames(frames);
 	}
+
+	/// <summary>
+	/// The game-over dialog's Rate, MoreGames and Share each reach the activity.
+	/// </summary>
+	protected void TapTheGameOverDialogsActivityButtons()
+	{
+		Tap("DialogRate");
+		Tap("DialogMoreGames");
+		Tap("DialogShare");
+		Wait(1);
+		Assert.Contains("[activity] internalRating()", Output);
+		Assert.Contains("[activity] internalMoreGames()", Output);
+		Assert.Contains("[activity] shareImage(", Output);
+	}
 }
