@@ -171,6 +171,7 @@ public class AdHelper : MonoBehaviour
 		tex.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		// A file-time name gives a new file per capture; old screenshots are never deleted here.
 		imagePath = Application.persistentDataPath + "/" + DateTime.Now.ToFileTime().ToString() + ".png";
 		File.WriteAllBytes(imagePath, screenshot);

@@ -5,6 +5,8 @@ public class BallCenter : BallBase {
 	List<LineRenderer> childBallList = new List<LineRenderer> ();
 
 	public void SetRendererWidth(float width){
+		childBallList.Clear ();
+		childBallList.AddRange (GetComponentsInChildren<LineRenderer> ());
 		for (int i = 0; i < childBallList.Count; i++) {
 			childBallList [i].SetWidth (width, width);
 		}

@@ -16,11 +16,13 @@ public class ColorChangableBackground : MonoBehaviour
 		colorChangeA.Init();
 		colorChangeB.Init();
 		Renderer component = GetComponent<Renderer>();
-		// Swaps in the colour shader only when another shader is set; if it already matches,
-		// isColorChangeShader stays false and colours are never animated.
-		if (!(component == null) && !(component.sharedMaterial == null) && component.sharedMaterial.shader.name != shaderName)
+		// Swaps in the colour shader when another shader is set; either way the colours are animated.
+		if (!(component == null) && !(component.sharedMaterial == null))
 		{
-			component.sharedMaterial.shader = Shader.Find(shaderName);
+			if (component.sharedMaterial.shader.name != shaderName)
+			{
+				component.sharedMaterial.shader = Shader.Find(shaderName);
+			}
 			isColorChangeShader = true;
 		}
 	}

@@ -36,7 +36,7 @@ public class HSBColorChange
 	/// For each channel (row) and phase (column), these give the range it must lie in. 128 and 255
 	/// stand for mini and maxi and are replaced in Init.
 	/// </summary>
-	private static int[,] colorRangeMin = new int[,]
+	private int[,] colorRangeMin = new int[,]
 	{
 		{
 			255,
@@ -64,7 +64,7 @@ public class HSBColorChange
 		}
 	};
 
-	private static int[,] colorRangeMax = new int[,]
+	private int[,] colorRangeMax = new int[,]
 	{
 		{
 			255,
@@ -150,27 +150,27 @@ public class HSBColorChange
 			}
 			this.rgb[2] = (float)this.mini;
 		}
-		// These tables are static and edited in place for all instances, and an entry already
-		// moved off 128 or 255 is not remapped again.
+		// These tables are this instance's own and edited in place, and an entry already moved off
+		// 128 or 255 is not remapped again.
 		for (int i = 0; i < 3; i++)
 		{
 			for (int j = 0; j < 6; j++)
 			{
-				if (HSBColorChange.colorRangeMin[i, j] == 128)
+				if (this.colorRangeMin[i, j] == 128)
 				{
-					HSBColorChange.colorRangeMin[i, j] = this.mini;
+					this.colorRangeMin[i, j] = this.mini;
 				}
-				else if (HSBColorChange.colorRangeMin[i, j] == 255)
+				else if (this.colorRangeMin[i, j] == 255)
 				{
-					HSBColorChange.colorRangeMin[i, j] = this.maxi;
+					this.colorRangeMin[i, j] = this.maxi;
 				}
-				if (HSBColorChange.colorRangeMax[i, j] == 128)
+				if (this.colorRangeMax[i, j] == 128)
 				{
-					HSBColorChange.colorRangeMax[i, j] = this.mini;
+					this.colorRangeMax[i, j] = this.mini;
 				}
-				else if (HSBColorChange.colorRangeMax[i, j] == 255)
+				else if (this.colorRangeMax[i, j] == 255)
 				{
-					HSBColorChange.colorRangeMax[i, j] = this.maxi;
+					this.colorRangeMax[i, j] = this.maxi;
 				}
 			}
 		}
@@ -179,7 +179,7 @@ public class HSBColorChange
 		this.arrayIndex = 0;
 		for (int k = 0; k < 6; k++)
 		{
-			if (this.rgb[0] <= (float)HSBColorChange.colorRangeMax[0, k] && this.rgb[0] >= (float)HSBColorChange.colorRangeMin[0, k] && this.rgb[1] <= (float)HSBColorChange.colorRangeMax[1, k] && this.rgb[1] >= (float)HSBColorChange.colorRangeMin[1, k] && this.rgb[2] <= (float)HSBColorChange.colorRangeMax[2, k] && this.rgb[2] >= (float)HSBColorChange.colorRangeMin[2, k])
+			if (this.rgb[0] <= (float)this.colorRangeMax[0, k] && this.rgb[0] >= (float)this.colorRangeMin[0, k] && this.rgb[1] <= (float)this.colorRangeMax[1, k] && this.rgb[1] >= (float)this.colorRangeMin[1, k] && this.rgb[2] <= (float)this.colorRangeMax[2, k] && this.rgb[2] >= (float)this.colorRangeMin[2, k])
 			{
 				this.arrayIndex = k;
 				break;

@@ -72,6 +72,7 @@ public class Interpolator
     {
         timer = duration;
         value = end;
+        done = true;
     }
     public void Update()
     {
@@ -84,7 +85,7 @@ public class Interpolator
         // Clamping keeps the timer within [0, duration], so overshooting deltas stop at the end.
         timer = Mathf.Clamp(timer, 0, duration);
 
-        float normalizedTime = Mathf.Clamp01(timer / duration);
+        float normalizedTime = duration > 0f ? Mathf.Clamp01(timer / duration) : 1f;
 
         // Linear has no case and uses the normalized time unchanged.
         switch (type)

@@ -24,9 +24,9 @@ public class Platform : MonoBehaviour
 		{
 			this.textureObject.GetComponent<Renderer>().sharedMaterial = materials[materialIndex];
 		}
-		// This changes the shared material, so it affects every platform using it. Tiling x/y
-		// keeps the texture square; x 4 and y 0.5 give 8 repeats, and y must not be 0.
-		this.textureObject.GetComponent<Renderer>().sharedMaterial.SetTextureScale("_MainTex", new Vector2(localScale.x / localScale.y, 1f));
+		// This changes the renderer's own copy of the material, so other platforms keep theirs.
+		// Tiling x/y keeps the texture square; x 4 and y 0.5 give 8 repeats, and y must not be 0.
+		this.textureObject.GetComponent<Renderer>().material.SetTextureScale("_MainTex", new Vector2(localScale.x / localScale.y, 1f));
 	}
 
 	public void Dismiss()

@@ -34,7 +34,7 @@ public static class PlayerPrefsExtend
             switch (fInfors[i].FieldType.Name)  
             {  
                 case "String":  
-                    PlayerPrefs.SetString(fName, fInfors[i].GetValue(o).ToString());  
+                    PlayerPrefs.SetString(fName, Convert.ToString(fInfors[i].GetValue(o)));  
                     break;  
                 case "Boolean":  
                     PlayerPrefs.SetInt(fName, ((bool)fInfors[i].GetValue(o))?1:0);  

@@ -154,6 +154,9 @@ public class HelperLibraryTests : SceneTest
 		Near(Rgb(saved.tint), Rgb(back.tint));
 		Saved none = PlayerPrefsExtend.GetValue<Saved>("nobody");
 		Assert.Equal(("", false, 0, Color.black), (none.text, none.flag, none.number, none.tint));
+		PlayerPrefsExtend.Save("blank", new Saved { number = 5 });
+		Saved blank = PlayerPrefsExtend.GetValue<Saved>("blank");
+		Assert.Equal(("", 5), (blank.text, blank.number));
 	}
 
 	[Fact]

@@ -176,6 +176,14 @@ public class OtherSceneTests : SceneTest
 		Assert.Equal(1f, material.GetColor("_FogColor").r);
 		Assert.True(material.GetColor("_FogColor").b > fog.b + 0.2f);
 		Assert.NotEqual(sky, material.GetColor("_SkyColor"));
+		GameObject ready = new GameObject("Ready");
+		ready.SetActive(false);
+		Material colourShader = new Material(Shader.Find("Custom/ColorChange1"));
+		ready.AddComponent<MeshRenderer>().sharedMaterial = colourShader;
+		ready.AddComponent<ColorChangableBackground>().colorChangeA.color = Color.blue;
+		ready.SetActive(true);
+		Wait(1);
+		Assert.Equal(128f / 255f, colourShader.GetColor("_FogColor").r, 3);
 	}
 
 	[Fact]

@@ -81,10 +81,23 @@ namespace UnityEngine
 
 		Dictionary<string, Vector2> textureScales = new Dictionary<string, Vector2>();
 
+		/// <summary>
+		/// The renderer whose own copy this is, if any.
+		/// </summary>
+		internal Renderer owner;
+
 		public Material(Shader shader)
 		{
 			this.shader = shader;
 			name = shader.name;
+		}
+
+		public Material(Material source)
+		{
+			shader = source.shader;
+			name = source.name;
+			colors = new Dictionary<string, Color>(source.colors);
+			textureScales = new Dictionary<string, Vector2>(source.textureScales);
 		}
 
 		public void SetColor(string propertyName, Color color)
@@ -126,6 +139,22 @@ namespace UnityEngine
 		public bool enabled = true;
 
 		public Material sharedMaterial;
+
+		/// <summary>
+		/// This renderer's own material: on first use, a copy of the shared one, as in Unity.
+		/// </summary>
+		public Material material
+		{
+			get
+			{
+				if (sharedMaterial != null && sharedMaterial.owner != this)
+				{
+					sharedMaterial = new Material(sharedMaterial);
+					sharedMaterial.owner = this;
+				}
+				return sharedMaterial;
+			}
+		}
 	}
 
 	public class MeshRenderer : Renderer

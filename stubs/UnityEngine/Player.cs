@@ -345,7 +345,13 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go == null)
 			{
-				Component component = (Component)obj;
+				Component component = obj as Component;
+				if (component == null)
+				{
+					// An asset such as a texture: it only becomes null.
+					obj.destroyed = true;
+					return;
+				}
 				if (component is Transform)
 				{
 					Debug.LogError("Destroying the Transform of an object is not permitted.");
