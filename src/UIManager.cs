@@ -118,20 +118,20 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 		gameScene = GetComponent<GameScene>();
 		// The number passed here is the id OnButtonClick switches on; changing one means changing
 		// its case too.
-		GameHelper.InitButtonClickListener(buttonCamera, 30, this);
-		GameHelper.InitButtonClickListener(buttonMusic, 12, this);
-		GameHelper.InitButtonClickListener(buttonSound, 13, this);
-		GameHelper.InitButtonClickListener(buttonMoreGame, 11, this);
-		GameHelper.InitButtonClickListener(buttonPlay, 10, this);
-		GameHelper.InitButtonClickListener(buttonBack, 14, this);
-		GameHelper.InitButtonClickListener(buttonHelp, 16, this);
-		GameHelper.InitButtonClickListener(buttonPre, 18, this);
-		GameHelper.InitButtonClickListener(buttonNext, 19, this);
-		GameHelper.InitButtonClickListener(buttonFreeVideoCoin, 27, this);
-		GameHelper.InitButtonClickListener(buttonShare, 29, this);
-		GameHelper.InitButtonClickListener(buttonRate, 28, this);
-		// Id 100 is the play-area tap; it only shoots while state is 3.
-		GameHelper.InitButtonClickListener(gameTouchArea, 100, this);
+		GameHelper.InitButtonClickListener(buttonCamera, Var.BUTTON_ID_CameraChange, this);
+		GameHelper.InitButtonClickListener(buttonMusic, Var.BUTTON_ID_MUSIC, this);
+		GameHelper.InitButtonClickListener(buttonSound, Var.BUTTON_ID_SOUND, this);
+		GameHelper.InitButtonClickListener(buttonMoreGame, Var.BUTTON_ID_MOREGAMES, this);
+		GameHelper.InitButtonClickListener(buttonPlay, Var.BUTTON_ID_PLAY, this);
+		GameHelper.InitButtonClickListener(buttonBack, Var.BUTTON_ID_BACK, this);
+		GameHelper.InitButtonClickListener(buttonHelp, Var.BUTTON_ID_HELP, this);
+		GameHelper.InitButtonClickListener(buttonPre, Var.BUTTON_ID_PRE, this);
+		GameHelper.InitButtonClickListener(buttonNext, Var.BUTTON_ID_NEXT, this);
+		GameHelper.InitButtonClickListener(buttonFreeVideoCoin, Var.BUTTON_ID_FREE_COIN, this);
+		GameHelper.InitButtonClickListener(buttonShare, Var.BUTTON_ID_SHARE, this);
+		GameHelper.InitButtonClickListener(buttonRate, Var.BUTTON_ID_RATE, this);
+		// The play-area tap only shoots while in STATE_GAME.
+		GameHelper.InitButtonClickListener(gameTouchArea, Var.BUTTON_GAME_TOUCH_AREA, this);
 		if (buttonSound != null && buttonSoundBg == null)
 		{
 			buttonSoundBg = buttonSound.GetComponent<Image>();
@@ -156,7 +156,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 		MusicManager.SetMusicOn(GamePreferences.Instance.IsMusicOn);
 		// Entering the menu state also starts a non-playing game (level 1) behind the menu and
 		// shows the banner.
-		ChangeState(1);
+		ChangeState(STATE_MENU);
 	}
 
 	public void OnItemClick(ScrollableCell levelItem)
@@ -171,7 +171,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 			if (GameVar.Diamond >= 30)
 			{
 				GameVar.Diamond -= 30;
-				ChangeState(3);
+				ChangeState(STATE_GAME);
 				gameScene.StartGame(true, dataLevelItem.level);
 			}
 			else
@@ -181,31 +181,31 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 				GameHelper.SetActive(textTips.gameObject, true);
 				textTips.alpha = 0f;
 				Sequence sequence = DOTween.Sequence();
-				Tweener tweener = textTips.DOFade(1f, 1f);
-				Tweener tweener2 = textTips.DOFade(0f, 1f);
-				sequence.Append(tweener);
+				Tweener fadeIn = textTips.DOFade(1f, 1f);
+				Tweener fadeOut = textTips.DOFade(0f, 1f);
+				sequence.Append(fadeIn);
 				sequence.AppendInterval(2f);
-				sequence.Append(tweener2);
+				sequence.Append(fadeOut);
 				sequence.Play();
 			}
 		}
 		else
 		{
-			ChangeState(3);
+			ChangeState(STATE_GAME);
 			gameScene.StartGame(true, dataLevelItem.level);
 		}
 	}
 
 	/// <summary>
-	/// Switches panels, banner visibility and the background game for a state; state 1 is menu, 2
-	/// level list, 3 play.
+	/// Switches panels, banner visibility and the background game for a state: STATE_MENU,
+	/// STATE_LEVEL or STATE_GAME.
 	/// </summary>
 	public void ChangeState(int state)
 	{
 		this.state = state;
 		switch (state)
 		{
-		case 1:
+		case STATE_MENU:
 			GameHelper.SetActive(topBar, false);
 			GameHelper.SetActive(panelMenuUI, true);
 			GameHelper.SetActive(panelLevelUI, false);
@@ -216,7 +216,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 			gameScene.StartGame(false, 1);
 			AdHelper.ShowBannerAds();
 			break;
-		case 2:
+		case STATE_LEVEL:
 		{
 			GameHelper.SetActiveRecursive(topBar, true);
 			GameHelper.SetActiveRecursive(panelMenuUI, false);
@@ -224,13 +224,12 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 			GameHelper.SetActive(buttonPre, false);
 			GameHelper.SetActive(buttonNext, false);
 			textLevel.text = "LEVELS";
-			Color white = Color.white;
-			textLevel.color = white;
+			textLevel.color = Color.white;
 			if (textDiamond != null)
 			{
 				textDiamond.text = string.Empty + GameVar.Diamond;
 			}
-			SetImageButtonColor(white, buttonBack);
+			SetImageButtonColor(Color.white, buttonBack);
 			GameHelper.SetActive(levelScrollView, true);
 			gameScene.StartGame(false, 1);
 			// Rebuilt on every entry so lock and pass marks follow the latest progress; levels
@@ -250,7 +249,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 			AdHelper.HideBannerAds();
 			break;
 		}
-		case 3:
+		case STATE_GAME:
 			GameHelper.SetActiveRecursive(topBar, true);
 			GameHelper.SetActiveRecursive(panelMenuUI, false);
 			GameHelper.SetActiveRecursive(panelLevelUI, false);
@@ -301,19 +300,19 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 				SetImageButtonColor(color, item);
 			}
 			LinkedList<GameObject> itemInPoolList = levelScrollView.GetItemInPoolList();
-			foreach (GameObject item2 in itemInPoolList)
+			foreach (GameObject item in itemInPoolList)
 			{
-				SetImageButtonColor(color, item2);
+				SetImageButtonColor(color, item);
 			}
 		}
 	}
 
 	public void SetImageButtonColor(Color color, GameObject go)
 	{
-		if (!(go == null))
+		if (go != null)
 		{
 			Image component = go.GetComponent<Image>();
-			if ((bool)component)
+			if (component)
 			{
 				component.color = color;
 			}
@@ -322,7 +321,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 
 	public void SetTextColor(Color color, GameObject go)
 	{
-		if (!(go == null))
+		if (go != null)
 		{
 			Text component = go.GetComponent<Text>();
 			// Unlike SetImageButtonColor, this assumes a Text component is present and throws if
@@ -350,20 +349,20 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 	/// </summary>
 	public void UpdateMoney(int oldCount, int newCount)
 	{
-		if (!(textDiamond == null))
+		if (textDiamond != null)
 		{
 			textDiamond.rectTransform.localScale = Vector3.one;
-			Tweener tweener = textDiamond.rectTransform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.5f);
-			Tweener tweener2 = textDiamond.rectTransform.DOScale(Vector3.one, 0.5f);
+			Tweener grow = textDiamond.rectTransform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.5f);
+			Tweener shrink = textDiamond.rectTransform.DOScale(Vector3.one, 0.5f);
 			Sequence sequence = DOTween.Sequence();
-			sequence.Append(tweener);
+			sequence.Append(grow);
 			sequence.Join(DOVirtual.Float(0f, 1f, 0.5f, delegate(float v)
 			{
 				// The int cast truncates, so the last value shown is newCount only when v reaches
 				// exactly 1.
 				textDiamond.text = string.Empty + (int)Mathf.Lerp(oldCount, newCount, v);
 			}));
-			sequence.Append(tweener2);
+			sequence.Append(shrink);
 			sequence.Play();
 		}
 	}
@@ -390,8 +389,8 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 		}
 		if (Input.GetKeyUp(KeyCode.Escape) || Input.GetKeyUp(KeyCode.Backspace))
 		{
-			// Android back (Escape) and Backspace act like the back button, id 14.
-			OnButtonClick(null, 14);
+			// Android back (Escape) and Backspace act like the back button.
+			OnButtonClick(null, Var.BUTTON_ID_BACK);
 		}
 	}
 
@@ -399,7 +398,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 	{
 		UpdateMusicSound(GamePreferences.Instance.IsMusicOn, GamePreferences.Instance.IsSoundOn);
 		GameHelper.SetActive(panelTutorial, false);
-		ShowDialog(1, false);
+		ShowDialog(Var.DIALOG_GAMEOVER, false);
 		AdHelper.HideBannerAds();
 		gaming = true;
 		pause = false;
@@ -431,7 +430,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 
 	public void ShowDialog(int dialogId, bool visible)
 	{
-		if (dialogId == 1)
+		if (dialogId == Var.DIALOG_GAMEOVER)
 		{
 			GameHelper.SetActive(dialogGameOver, visible);
 			// The game-over dialog pauses play for as long as it is shown.
@@ -447,11 +446,11 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 		MusicManager.SetMusicOn(musicOn);
 		if (buttonSoundBg != null)
 		{
-			buttonSoundBg.sprite = ((!soundOn) ? spriteSoundOff : spriteSoundOn);
+			buttonSoundBg.sprite = soundOn ? spriteSoundOn : spriteSoundOff;
 		}
 		if (buttonMusicBg != null)
 		{
-			buttonMusicBg.sprite = ((!musicOn) ? spriteMusicOff : spriteMusicOn);
+			buttonMusicBg.sprite = musicOn ? spriteMusicOn : spriteMusicOff;
 		}
 	}
 
@@ -467,7 +466,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 		Singleton<SoundManager>.Instance.PlaySound(SoundIds.SOUND_BUTTON);
 		switch (buttonId)
 		{
-		case 12:
+		case Var.BUTTON_ID_MUSIC:
 			// In one-button mode both flags are inverted; if they differ they stay different, e.g.
 			// music on and sound off becomes music off and sound on.
 			if (isMusicSoundOneButton)
@@ -479,7 +478,7 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 				UpdateMusicSound(!GamePreferences.Instance.IsMusicOn, GamePreferences.Instance.IsSoundOn);
 			}
 			break;
-		case 13:
+		case Var.BUTTON_ID_SOUND:
 			if (isMusicSoundOneButton)
 			{
 				UpdateMusicSound(!GamePreferences.Instance.IsMusicOn, !GamePreferences.Instance.IsSoundOn);
@@ -489,61 +488,58 @@ public class UIManager : MonoBehaviour, OnButtonClickListener, OnItemClickListen
 				UpdateMusicSound(GamePreferences.Instance.IsMusicOn, !GamePreferences.Instance.IsSoundOn);
 			}
 			break;
-		case 10:
+		case Var.BUTTON_ID_PLAY:
 		{
-			float duration3 = 0.1f;
+			float duration = 0.1f;
 			// Play grows the menu to 2x over 0.3s, slides it off to x=-800 in 0.2s, then opens the
-			// level list; ChangeState(1) resets scale and position later.
-			panelMenuUI.transform.DOScale(Vector3.one * 2f, duration3 * 3f).OnComplete(delegate
+			// level list; ChangeState(STATE_MENU) resets scale and position later.
+			panelMenuUI.transform.DOScale(Vector3.one * 2f, duration * 3f).OnComplete(delegate
 			{
 				panelMenuUI.transform.DOMove(new Vector3(-800f, panelMenuUI.transform.position.y, 0f), 0.2f).OnComplete(delegate
 				{
-					ChangeState(2);
+					ChangeState(STATE_LEVEL);
 				});
 			});
 			break;
 		}
-		case 100:
-			if (state == 3)
+		case Var.BUTTON_GAME_TOUCH_AREA:
+			if (state == STATE_GAME)
 			{
 				gameScene.ShootBall();
 			}
 			break;
 		// Back goes play to level list and level list to menu; in the menu it goes to the native
 		// layer.
-		case 14:
-			if (state == 2)
+		case Var.BUTTON_ID_BACK:
+			if (state == STATE_LEVEL)
 			{
-				ChangeState(1);
+				ChangeState(STATE_MENU);
 			}
-			else if (state == 3)
+			else if (state == STATE_GAME)
 			{
-				ChangeState(2);
+				ChangeState(STATE_LEVEL);
 			}
 			else
 			{
 				AdHelper.BackKeyPressed();
 			}
 			break;
-		case 29:
+		case Var.BUTTON_ID_SHARE:
 			AdHelper.ShareImage();
 			break;
-		case 28:
+		case Var.BUTTON_ID_RATE:
 			AdHelper.Rating();
 			break;
-		case 27:
+		case Var.BUTTON_ID_FREE_COIN:
 			AdHelper.ShowRewardVideo();
 			break;
-		case 11:
+		case Var.BUTTON_ID_MOREGAMES:
 			GamePreferences.Instance.IsMoreGameClicked = true;
 			AdHelper.ShowMoreGames();
 			break;
-		case 16:
-		{
-			bool activeInHierarchy = panelTutorial.activeInHierarchy;
-			GameHelper.SetActive(panelTutorial, !activeInHierarchy);
+		case Var.BUTTON_ID_HELP:
+			GameHelper.SetActive(panelTutorial, !panelTutorial.activeInHierarchy);
 			break;
-		}
 		}
 	}
 
