@@ -25,7 +25,7 @@ public class ButtonIds
 			for (int i = 0; i < buttonNames.Length; i++)
 			{
 				// Names map to ids from 100 up; a duplicate name would make Add throw.
-				buttonDict.Add(buttonNames[i], i + 100);
+				buttonDict.Add(buttonNames[i], i + BUTTON_INDEX_BASE);
 			}
 			init = true;
 		}
@@ -35,7 +35,7 @@ public class ButtonIds
 
 	public static string GetButtonName(int buttonIndex)
 	{
-		buttonIndex -= 100;
+		buttonIndex -= BUTTON_INDEX_BASE;
 		if (buttonIndex < 0 || buttonIndex >= buttonNames.Length)
 		{
 			return null;

@@ -108,12 +108,12 @@ public class GameHelper {
 			
 			// Width-based mode fixes the visible width at 14.4 units. Example: 1080x1920 gives
 			// rate 0.5625, orthographic size 12.8 and height 25.6.
-			float devScale = 14.4f / (2f * rate);
+			float devScale = Var.DEV_WIDTH / (2f * rate);
 			
 			if (isSetOrthoSize) {
 				mCamera.orthographicSize = devScale;
 			}
-			width = 14.4f;
+			width = Var.DEV_WIDTH;
 			height = devScale * 2;
 			
 		}else { // 按高度为标准的适配方式
@@ -185,14 +185,14 @@ public class GameHelper {
 		animation[animationName].speed = 1 / Time.timeScale;	// 有点小暂停，动态播放速度比例 Dynamic playback speed ratio
 	}
 	
-	public static void InitButtonClickListener(MonoBehaviour xx, 
+	public static void InitButtonClickListener(MonoBehaviour script, 
 	                                           int buttonId, OnButtonClickListener listener){
 		
-		if (null == xx) {
+		if (null == script) {
 			return;
 		}
 		
-		GameHelper.InitButtonClickListener(xx.gameObject, buttonId, listener);
+		GameHelper.InitButtonClickListener(script.gameObject, buttonId, listener);
 	}
 	
 	/// <summary>

@@ -116,7 +116,7 @@ public class GamePreferences
 		// is written. A negative count subtracts, with no lower bound.
 		if(!initiliazed)
 				Init(); 
-		if(type == 0)
+		if(type == Var.BUY_TYPE_COIN)
 		{
 			userCoin += count;
 			if(coinAddListener != null)
@@ -168,7 +168,7 @@ public class GamePreferences
 		if(!initiliazed)
 			Init();
 		
-		return type == 0 ? userCoin:userGold;
+		return type == Var.BUY_TYPE_COIN ? userCoin:userGold;
 	}
 	
 	

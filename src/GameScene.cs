@@ -174,11 +174,11 @@ public class GameScene : MonoBehaviour
         {
             Singleton<SoundManager>.Instance.PlaySound(SoundIds.SOUND_SHOOT);
 
-            Vector3 parent = ballShooting.transform.position - CircleBorder.position;
+            Vector3 direction = ballShooting.transform.position - CircleBorder.position;
 
             // Snaps the ball exactly onto the ring along its direction from the centre, since the
             // fixed step can overshoot the radius.
-            ballShooting.transform.position = CircleBorder.position + parent.normalized * radius;
+            ballShooting.transform.position = CircleBorder.position + direction.normalized * radius;
             // Parenting to CircleBorder makes the ball spin with the ring and makes CheckCollision
             // test it against later shots.
             ballShooting.transform.parent = CircleBorder;
@@ -354,16 +354,16 @@ public class GameScene : MonoBehaviour
                 DOVirtual.DelayedCall(delay, () =>
                 {
                     float fx = CircleTransform.position.x;
-                    Tweener tween2 = null;
+                    Tweener lastTween = null;
                     // Only the last ball's tween gets the completion callback; all share one
                     // duration, so it finishes no earlier than the others. An empty list would
-                    // leave tween2 null.
+                    // leave lastTween null.
                     for (int i = 0; i < ballShootList.Length; i++)
                     {
                         ballShootList[i].ShowLine(false);
-                        tween2 = ballShootList[i].transform.DOMove(new Vector3(fx, ballShootPosStart - i * ballShootPosDelta), 0.2f);
+                        lastTween = ballShootList[i].transform.DOMove(new Vector3(fx, ballShootPosStart - i * ballShootPosDelta), 0.2f);
                     }
-                    tween2.OnComplete(() =>
+                    lastTween.OnComplete(() =>
                     {
                         // Fired balls are put back into the queue under CircleTransform, undoing
                         // their parenting to the ring so they no longer count in CheckCollision.
@@ -617,12 +617,12 @@ public class GameScene : MonoBehaviour
         if (LEVEL.rotateLoopType == LoopType.Incremental)
         {
             // The random turn of 360 to 499 degrees changes the angle every cycle.
-            sequence.Append(CircleBorder.DORotate(LEVEL.rotateVector * (float)UnityEngine.Random.Range(360, 500), LEVEL.rotateDelay, RotateMode.FastBeyond360).SetEase(LEVEL.rotateEase))
+            sequence.Append(CircleBorder.DORotate(LEVEL.rotateVector * UnityEngine.Random.Range(360, 500), LEVEL.rotateDelay, RotateMode.FastBeyond360).SetEase(LEVEL.rotateEase))
             .SetLoops(1, LEVEL.rotateLoopType);
         }
         else
         {
-            sequence.Append(CircleBorder.DORotate(LEVEL.rotateVector * (float)UnityEngine.Random.Range(360, 500), LEVEL.rotateDelay, RotateMode.FastBeyond360).SetEase(LEVEL.rotateEase))
+            sequence.Append(CircleBorder.DORotate(LEVEL.rotateVector * UnityEngine.Random.Range(360, 500), LEVEL.rotateDelay, RotateMode.FastBeyond360).SetEase(LEVEL.rotateEase))
             .SetLoops(2, LEVEL.rotateLoopType);
         }
         sequence.OnStepComplete(NivelTipo1);

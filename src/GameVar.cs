@@ -8,12 +8,12 @@ public class GameVar
 		{
 			// Defaults to 1 when unset. Reads above 1200 are capped, but the setter stores any
 			// value.
-			int @int = PlayerPrefs.GetInt("LEVEL", 1);
-			if (@int > 1200)
+			int savedLevel = PlayerPrefs.GetInt("LEVEL", 1);
+			if (savedLevel > 1200)
 			{
-				@int = 1200;
+				savedLevel = 1200;
 			}
-			return @int;
+			return savedLevel;
 		}
 		set
 		{
@@ -25,18 +25,18 @@ public class GameVar
 	{
 		get
 		{
-			int @int = PlayerPrefs.GetInt("LEVELMAX", 1);
-			if (@int > 1200)
+			int maxLevel = PlayerPrefs.GetInt("LEVELMAX", 1);
+			if (maxLevel > 1200)
 			{
-				@int = 1200;
+				maxLevel = 1200;
 			}
-			return @int;
+			return maxLevel;
 		}
 		set
 		{
 			// Only ever raises the stored value; lower or equal values are ignored.
-			int @int = PlayerPrefs.GetInt("LEVELMAX", 1);
-			if (value > @int)
+			int maxLevel = PlayerPrefs.GetInt("LEVELMAX", 1);
+			if (value > maxLevel)
 			{
 				PlayerPrefs.SetInt("LEVELMAX", value);
 			}
@@ -94,49 +94,49 @@ public class GameVar
 	{
 		// Reads the saved LEVEL, which is 0 when unset, and rounds it up to the next hundred above
 		// it: 0 or 99 gives 100, 100 gives 200, and 1100 or more gives 1200.
-		int @int = PlayerPrefs.GetInt("LEVEL");
+		int savedLevel = PlayerPrefs.GetInt("LEVEL");
 		int result;
-		if (@int < 100)
+		if (savedLevel < 100)
 		{
 			result = 100;
 		}
-		else if (@int < 200)
+		else if (savedLevel < 200)
 		{
 			result = 200;
 		}
-		else if (@int < 300)
+		else if (savedLevel < 300)
 		{
 			result = 300;
 		}
-		else if (@int < 400)
+		else if (savedLevel < 400)
 		{
 			result = 400;
 		}
-		else if (@int < 500)
+		else if (savedLevel < 500)
 		{
 			result = 500;
 		}
-		else if (@int < 600)
+		else if (savedLevel < 600)
 		{
 			result = 600;
 		}
-		else if (@int < 700)
+		else if (savedLevel < 700)
 		{
 			result = 700;
 		}
-		else if (@int < 800)
+		else if (savedLevel < 800)
 		{
 			result = 800;
 		}
-		else if (@int < 900)
+		else if (savedLevel < 900)
 		{
 			result = 900;
 		}
-		else if (@int < 1000)
+		else if (savedLevel < 1000)
 		{
 			result = 1000;
 		}
-		else if (@int < 1100)
+		else if (savedLevel < 1100)
 		{
 			result = 1100;
 		}
