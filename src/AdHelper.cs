@@ -164,7 +164,6 @@ public class AdHelper : MonoBehaviour
 		// ReadPixels must run after rendering finishes, so capture waits for the end of the frame.
 		yield return new WaitForEndOfFrame();
 		Debug.Log("take a screen shot!");
-		string imagePath = null;
 		int width = Screen.width;
 		int height = Screen.height;
 		Texture2D tex = new Texture2D(width, height, TextureFormat.RGB24, false);
@@ -173,7 +172,7 @@ public class AdHelper : MonoBehaviour
 		byte[] screenshot = tex.EncodeToPNG();
 		Destroy(tex);
 		// A file-time name gives a new file per capture; old screenshots are never deleted here.
-		imagePath = Application.persistentDataPath + "/" + DateTime.Now.ToFileTime().ToString() + ".png";
+		string imagePath = Application.persistentDataPath + "/" + DateTime.Now.ToFileTime().ToString() + ".png";
 		File.WriteAllBytes(imagePath, screenshot);
 		yield return 0;
 		if (onFinish != null)

@@ -118,37 +118,37 @@ public class HSBColorChange
 		{
 			if (this.rgb[0] == this.rgb[1])
 			{
-				this.rgb[1] = (float)this.mini;
+				this.rgb[1] = this.mini;
 			}
 			if (this.rgb[0] == this.rgb[2])
 			{
-				this.rgb[2] = (float)this.mini;
+				this.rgb[2] = this.mini;
 			}
-			this.rgb[0] = (float)this.mini;
+			this.rgb[0] = this.mini;
 		}
 		else if (this.rgb[1] <= this.rgb[0] && this.rgb[1] <= this.rgb[2])
 		{
 			if (this.rgb[1] == this.rgb[0])
 			{
-				this.rgb[0] = (float)this.mini;
+				this.rgb[0] = this.mini;
 			}
 			if (this.rgb[1] == this.rgb[2])
 			{
-				this.rgb[2] = (float)this.mini;
+				this.rgb[2] = this.mini;
 			}
-			this.rgb[1] = (float)this.mini;
+			this.rgb[1] = this.mini;
 		}
 		else if (this.rgb[2] <= this.rgb[0] && this.rgb[2] <= this.rgb[1])
 		{
 			if (this.rgb[2] == this.rgb[0])
 			{
-				this.rgb[0] = (float)this.mini;
+				this.rgb[0] = this.mini;
 			}
 			if (this.rgb[2] == this.rgb[1])
 			{
-				this.rgb[1] = (float)this.mini;
+				this.rgb[1] = this.mini;
 			}
-			this.rgb[2] = (float)this.mini;
+			this.rgb[2] = this.mini;
 		}
 		// These tables are this instance's own and edited in place, and an entry already moved off
 		// 128 or 255 is not remapped again.
@@ -179,7 +179,7 @@ public class HSBColorChange
 		this.arrayIndex = 0;
 		for (int k = 0; k < 6; k++)
 		{
-			if (this.rgb[0] <= (float)this.colorRangeMax[0, k] && this.rgb[0] >= (float)this.colorRangeMin[0, k] && this.rgb[1] <= (float)this.colorRangeMax[1, k] && this.rgb[1] >= (float)this.colorRangeMin[1, k] && this.rgb[2] <= (float)this.colorRangeMax[2, k] && this.rgb[2] >= (float)this.colorRangeMin[2, k])
+			if (this.rgb[0] <= this.colorRangeMax[0, k] && this.rgb[0] >= this.colorRangeMin[0, k] && this.rgb[1] <= this.colorRangeMax[1, k] && this.rgb[1] >= this.colorRangeMin[1, k] && this.rgb[2] <= this.colorRangeMax[2, k] && this.rgb[2] >= this.colorRangeMin[2, k])
 			{
 				this.arrayIndex = k;
 				break;
@@ -195,17 +195,17 @@ public class HSBColorChange
 		}
 		// Each phase lasts (maxi - mini) / changeSpeed seconds, so 127 at 128..255 gives about 1 s
 		// per phase and 6 s per full cycle. A zero speed never advances.
-		this.rgb[HSBColorChange.colorType[this.arrayIndex]] += (float)HSBColorChange.colorChange[this.arrayIndex] * this.changeSpeed * Time.deltaTime;
-		if ((float)HSBColorChange.colorChange[this.arrayIndex] < 0f && this.rgb[HSBColorChange.colorType[this.arrayIndex]] <= (float)this.mini)
+		this.rgb[HSBColorChange.colorType[this.arrayIndex]] += HSBColorChange.colorChange[this.arrayIndex] * this.changeSpeed * Time.deltaTime;
+		if (HSBColorChange.colorChange[this.arrayIndex] < 0f && this.rgb[HSBColorChange.colorType[this.arrayIndex]] <= this.mini)
 		{
 			// Clamping to the bound keeps the overshoot from carrying into the next phase.
-			this.rgb[HSBColorChange.colorType[this.arrayIndex]] = (float)this.mini;
+			this.rgb[HSBColorChange.colorType[this.arrayIndex]] = this.mini;
 			this.arrayIndex++;
 			this.arrayIndex %= 6;
 		}
-		else if ((float)HSBColorChange.colorChange[this.arrayIndex] > 0f && this.rgb[HSBColorChange.colorType[this.arrayIndex]] >= (float)this.maxi)
+		else if (HSBColorChange.colorChange[this.arrayIndex] > 0f && this.rgb[HSBColorChange.colorType[this.arrayIndex]] >= this.maxi)
 		{
-			this.rgb[HSBColorChange.colorType[this.arrayIndex]] = (float)this.maxi;
+			this.rgb[HSBColorChange.colorType[this.arrayIndex]] = this.maxi;
 			this.arrayIndex++;
 			this.arrayIndex %= 6;
 		}

@@ -147,24 +147,18 @@ public class Interpolator
         }
         else if (val < (2 / 2.75f))
         {
-            float val2 = (1.5f / 2.75f);
-            float back = val - (val2);
-            val = back;
-            val = (7.5625f * (back) * val + 0.75f);
+            val -= (1.5f / 2.75f);
+            val = (7.5625f * val * val + 0.75f);
         }
         else if (val < (2.5f / 2.75f))
         {
-            float val2 = (2.25f / 2.75f);
-            float back = val - (val2);
-            val = back;
-            val = (7.5625f * (back) * val + .9375f);
+            val -= (2.25f / 2.75f);
+            val = (7.5625f * val * val + .9375f);
         }
         else
         {
-            float val2 = (2.625f / 2.75f);
-            float back = val - (val2);
-            val = back;
-            val = (7.5625f * (back) * val + .984375f);
+            val -= (2.625f / 2.75f);
+            val = (7.5625f * val * val + .984375f);
         }
         return val;
     }

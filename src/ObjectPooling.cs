@@ -17,9 +17,8 @@ public class ObjectPooling : MonoBehaviour {
 		objectPooling = new SelfDisable[maximumInstanceCount];
 		for (int i = 0; i < maximumInstanceCount; i++) 
 		{
-			Object _obj = Instantiate(ObjectPrefab, stackPosition, Quaternion.identity);
-			_obj.name = ObjectPrefab.name;
-			SelfDisable _selfObj = _obj as SelfDisable;
+			SelfDisable _selfObj = Instantiate(ObjectPrefab, stackPosition, Quaternion.identity) as SelfDisable;
+			_selfObj.name = ObjectPrefab.name;
 			_selfObj.transform.localEulerAngles = new Vector3(-90, 0, 0);
 			GameHelper.SetActive(_selfObj, false);
 			objectPooling[i] = _selfObj;

@@ -1,23 +1,16 @@
-using System;
 using UnityEngine;
 
 public class TestingColorTweening : MonoBehaviour
 {
 	private void Start()
 	{
-		LeanTween.value(base.gameObject, Color.red, Color.green, 1f).setOnUpdate(new Action<Color, object>(this.OnTweenUpdate)).setOnUpdateParam(new object[] { string.Empty + 2 });
+		LeanTween.value(base.gameObject, Color.red, Color.green, 1f).setOnUpdate(this.OnTweenUpdate).setOnUpdateParam(new object[] { string.Empty + 2 });
 	}
 
 	private void OnTweenUpdate(Color update, object obj)
 	{
 		// obj is the array given to setOnUpdateParam in Start, so array[0] holds the string "2".
 		object[] array = obj as object[];
-		Debug.Log(string.Concat(new object[]
-		{
-			"update:",
-			update,
-			" obj:",
-			array[0]
-		}));
+		Debug.Log("update:" + update + " obj:" + array[0]);
 	}
 }
