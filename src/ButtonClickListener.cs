@@ -23,7 +23,7 @@ public class ButtonClickListener : MonoBehaviour
 	private void OnButtonClick(GameObject go)
 	{
 		// A missing, disabled or non-interactable Button swallows the click.
-		if (!(button == null) && button.enabled && button.interactable && buttonClickListener != null)
+		if (button != null && button.enabled && button.interactable && buttonClickListener != null)
 		{
 			buttonClickListener.OnButtonClick(base.gameObject.name, buttonId);
 		}

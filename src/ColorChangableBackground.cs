@@ -17,7 +17,7 @@ public class ColorChangableBackground : MonoBehaviour
 		colorChangeB.Init();
 		Renderer component = GetComponent<Renderer>();
 		// Swaps in the colour shader when another shader is set; either way the colours are animated.
-		if (!(component == null) && !(component.sharedMaterial == null))
+		if (component != null && component.sharedMaterial != null)
 		{
 			if (component.sharedMaterial.shader.name != shaderName)
 			{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class DialogDismissListener : MonoBehaviour
 {
-	private const float DIALOG_DISMISS_DURATIONX = 0.19f;
+	private const float DIALOG_DISMISS_DURATION = 0.19f;
 
 	private bool dismiss;
 
@@ -23,15 +23,15 @@ public class DialogDismissListener : MonoBehaviour
 	private void OnEnable()
 	{
 		dismiss = false;
-		Animation[] componentsInChildren = base.transform.GetComponentsInChildren<Animation>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Animation[] animations = base.transform.GetComponentsInChildren<Animation>();
+		for (int i = 0; i < animations.Length; i++)
 		{
-			foreach (AnimationState item in componentsInChildren[i])
+			foreach (AnimationState item in animations[i])
 			{
 				item.speed = 1f;
 				item.time = 0f;
 			}
-			componentsInChildren[i].Play();
+			animations[i].Play();
 		}
 	}
 
@@ -46,16 +46,16 @@ public class DialogDismissListener : MonoBehaviour
 		{
 			dismiss = true;
 			startTime = Time.realtimeSinceStartup;
-			Animation[] componentsInChildren = base.transform.GetComponentsInChildren<Animation>();
-			for (int i = 0; i < componentsInChildren.Length; i++)
+			Animation[] animations = base.transform.GetComponentsInChildren<Animation>();
+			for (int i = 0; i < animations.Length; i++)
 			{
-				foreach (AnimationState item in componentsInChildren[i])
+				foreach (AnimationState item in animations[i])
 				{
 					// Plays each animation backwards from its end to close.
 					item.speed = -1f;
 					item.time = item.length;
 				}
-				componentsInChildren[i].Play();
+				animations[i].Play();
 			}
 		}
 	}
@@ -64,7 +64,7 @@ public class DialogDismissListener : MonoBehaviour
 	{
 		// Uses real time so the 0.19s close ignores timeScale; deactivating stops Update, so
 		// onFinished runs once.
-		if (dismiss && Time.realtimeSinceStartup - startTime > 0.19f)
+		if (dismiss && Time.realtimeSinceStartup - startTime > DIALOG_DISMISS_DURATION)
 		{
 			GameHelper.SetActive(base.gameObject, false);
 			if (onFinished != null)

@@ -87,10 +87,10 @@ public class MusicManager : MonoBehaviour {
 	{
 		if(on)
 		{ 
-			bool _pre = LoadMusic(0);
+			bool alreadyLoaded = LoadMusic(0);
 			// Plays only when newly loaded or stopped, so turning music on twice doesn't restart
 			// the track.
-			if(_pre && mAudioSource.isPlaying)
+			if(alreadyLoaded && mAudioSource.isPlaying)
 				return;
 			
 			mAudioSource.Play();

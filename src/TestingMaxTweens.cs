@@ -15,9 +15,9 @@ public class TestingMaxTweens : MonoBehaviour
 	{
 		if (this.tweenIter < 20)
 		{
-			GameObject gameObject = GameObject.CreatePrimitive(PrimitiveType.Cube);
-			UnityEngine.Object.Destroy(gameObject.GetComponent(typeof(BoxCollider)));
-			LeanTween.moveX(gameObject, 100f, 2f).setUseEstimatedTime(true).setOnComplete(delegate()
+			GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
+			UnityEngine.Object.Destroy(cube.GetComponent(typeof(BoxCollider)));
+			LeanTween.moveX(cube, 100f, 2f).setUseEstimatedTime(true).setOnComplete(delegate()
 			{
 				Debug.Log("finishes Time:" + Time.timeScale);
 			}).setDelay(0.1f);

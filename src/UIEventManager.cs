@@ -14,16 +14,16 @@ public class UIEventManager : Singleton<UIEventManager> {
 		base.Awake();
 	}
 
-	event XEventListener xEventListeners;
+	event XEventListener eventListeners;
 
 	public void RegisterListener(XEventListener action)
 	{
-		xEventListeners += action;
+		eventListeners += action;
 	}
 
 	public void UnRegisterListener(XEventListener action)
 	{
-		xEventListeners -= action;
+		eventListeners -= action;
 	}
 
 	/// <summary>
@@ -31,8 +31,8 @@ public class UIEventManager : Singleton<UIEventManager> {
 	/// </summary>
 	public void HandleEvent(string eventName, int id)
 	{
-		if (xEventListeners != null) {
-			xEventListeners (eventName, id);
+		if (eventListeners != null) {
+			eventListeners (eventName, id);
 		}
 		if (Singleton<UIStateManager>.Instance != null)
 			Singleton<UIStateManager>.Instance.DispatchEvent (eventName, id);

@@ -28,23 +28,23 @@ public abstract class UIStateManager : Singleton<UIStateManager> {
 
 	public delegate void StateChangeListener(UIState currentState);
 
-	private event StateChangeListener xEventListeners;
+	private event StateChangeListener stateChangeListeners;
 
 	public void RegisterStateChangeListener(StateChangeListener action)
 	{
-		xEventListeners += action;
+		stateChangeListeners += action;
 	}
 
 	public void UnRegisterStateChangeListener(StateChangeListener action)
 	{
-		xEventListeners -= action;
+		stateChangeListeners -= action;
 	}
 
 	public void NotifyStateChange(UIState preState)
 	{
 		OnStateChange (preState, currentState);
-		if (xEventListeners != null) {
-			xEventListeners (currentState);
+		if (stateChangeListeners != null) {
+			stateChangeListeners (currentState);
 		}
 	}
 
