@@ -330,7 +330,7 @@ public class GameTests : SceneTest
 	{
 		Load("game");
 		Assert.Null(Find("DialogGameOver"));
-		Ui.ShowDialog(1, true);
+		Ui.ShowDialog(Var.DIALOG_GAMEOVER, true);
 		Wait(1);
 		Assert.True(Ui.pause);
 		Tap("DialogSound");
